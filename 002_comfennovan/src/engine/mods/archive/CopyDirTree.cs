@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using com.fennovan.engine.mods.log;
 using com.fennovan.engine.core;
-using com.fennovan.engine.exceptions;
 using com.fennovan.engine.utils;
-using com.fennovan.engine.gui;
 
 namespace com.fennovan.engine.mods.archive
 {

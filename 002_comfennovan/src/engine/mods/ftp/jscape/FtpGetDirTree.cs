@@ -4,9 +4,7 @@ using System.IO;
 using com.fennovan.engine.mods;
 using com.fennovan.engine.mods.log;
 using com.fennovan.engine.core;
-using com.fennovan.engine.exceptions;
 using com.fennovan.engine.utils;
-using com.fennovan.engine.gui;
 
 namespace com.fennovan.engine.mods.ftp.jscape
 {
@@ -99,9 +97,8 @@ namespace com.fennovan.engine.mods.ftp.jscape
 		}
 
 		/// <summary>
-		/// Walks the remote listing depth-first. Because ftp.RemoteDir is changed to sDir here, any
-		/// recursion or remote backup changes the client's current folder, so doFtp must be called
-		/// while sDir is still current.
+		/// Walks the remote listing depth-first. ftp.RemoteDir is changed to sDir here, and set back
+		/// to sDir after each subfolder, so doFtp is always called while sDir is current.
 		/// </summary>
 		public void DirSearch(string sDir, bool includeDirs)
 		{
@@ -121,6 +118,7 @@ namespace com.fennovan.engine.mods.ftp.jscape
 							//relative to the orginal directory
 							sourceDir = this.ftp.RemoteDir;
 							DirSearch(sourceDir + "/" + dirInfo.Filename, includeDirs);
+							this.ftp.RemoteDir = sDir;
 						}
 					}
 					else
