@@ -1,0 +1,10 @@
+namespace EngineProgram
+{
+	class Program
+	{
+		static void Main()
+		{
+			com.fennovan.engine.core.Engine.start();
+		}
+	}
+}
