@@ -117,7 +117,7 @@ namespace tests
 			{
 				File.WriteAllText(Path.Combine(source, "f" + i), "x");
 			}
-			string target = Path.Combine(TestEnvironment.Folder, "manycopies");
+			string target = Directory.CreateDirectory(Path.Combine(TestEnvironment.Folder, "manycopies")).FullName;
 			TestEnvironment.WriteTask("longcopy", "COPY", Choices.COPY_FILES, source, target, "", "", "", "false", "false", "", "", "", "true");
 			EngineLauncher.sendEngineServerMsg("RUN_TASK^longcopy");
 			WaitFor(() => EngineLauncher.sendEngineServerMsg("IS_TASK_RUNNING^longcopy") == "True");

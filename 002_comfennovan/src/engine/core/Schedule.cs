@@ -41,14 +41,26 @@ namespace com.fennovan.engine.core
 					Log.log(Log.outputLogFileInfo, "Schedule has no next run: " + scheduleName);
 					return;
 				}
-				timers[scheduleName] = new Timer(state => run(scheduleName, path), null, nextRun - DateTime.Now, Timeout.InfiniteTimeSpan);
+				// A timer waits at most about 24 days; a later run is armed again when it fires.
+				TimeSpan due = TimeSpan.FromMilliseconds(Math.Min((nextRun - DateTime.Now).TotalMilliseconds, int.MaxValue));
+				timers[scheduleName] = new Timer(state => run(scheduleName, path, nextRun), null, due, Timeout.InfiniteTimeSpan);
 				nextRuns[scheduleName] = nextRun;
 				Log.log(Log.activityLogFileInfo, "Schedule created: " + scheduleName + " , next run = " + nextRun);
 			}
 		}
 
-		private static void run(string scheduleName, string path)
+		private static void run(string scheduleName, string path, DateTime nextRun)
 		{
+			TimeSpan early = nextRun - DateTime.Now;
+			if (early > TimeSpan.FromSeconds(1))
+			{
+				rearm(scheduleName);
+				return;
+			}
+			if (early > TimeSpan.Zero)
+			{
+				Thread.Sleep(early);
+			}
 			DateTime start = DateTime.Now;
 			string taskType = ReadData.getPar(path, "TASK_TYPE");
 			int exitCode = new Task().launchTask(path, taskType, scheduleName);
@@ -57,6 +69,12 @@ namespace com.fennovan.engine.core
 			{
 				recent.RemoveAt(recent.Count - 1);
 			}
+			rearm(scheduleName);
+		}
+
+		/// <summary>Arms the next run unless the schedule was cancelled meanwhile.</summary>
+		private static void rearm(string scheduleName)
+		{
 			lock (timers)
 			{
 				if (timers.ContainsKey(scheduleName))

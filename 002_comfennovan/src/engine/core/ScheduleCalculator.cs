@@ -24,11 +24,14 @@ namespace com.fennovan.engine.core
 			return ;
 		}
 
+		/// <summary>
+		/// The next run of the schedule file of that title.
+		/// </summary>
 		public DateTime getNextRun(String scheduleTitle)
 		{
 			try
 			{
-				return new DateTime();
+				return getNextRun(com.fennovan.engine.utils.UtilityMethods.loadProperties(ReadData.getScheduleFilepath(scheduleTitle)));
 			}
 			catch (Exception e)
 			{
@@ -80,11 +83,10 @@ namespace com.fennovan.engine.core
 		{
 			try
 			{
-				currentCal = new DateTime();
+				currentCal = DateTime.Now;
 				startCal = new DateTime();
 				nextRunCal = new DateTime();
-				nextYearCal = new DateTime();
-				nextYearCal.AddYears(1);
+				nextYearCal = currentCal.AddYears(1);
 				int year = currentCal.Year;
 				int month = currentCal.Month;
 				int date = currentCal.Day;
@@ -145,12 +147,64 @@ namespace com.fennovan.engine.core
 				com.fennovan.engine.mods.log.Log.debug(e);
 			}
 			// Exceptions are logged and swallowed, so the caller gets whatever nextRunCal held
-			// when the failure happened.
+			// when the failure happened. A search that finds no run ends at or after a year on.
 			return nextRunCal;
 		}
 
+		/// <summary>
+		/// Periods 0-2: the first time after now, and not before the start date, on the grid of
+		/// frequency seconds (field 13), minutes (12) or hours (10) through nextRunCal that falls in
+		/// the run hours, run days, run weeks and weeks of the year.
+		/// </summary>
 		internal virtual void  defaultData(String runHours, String runDays, String runWeeks, String runWeeksOfYear, int field, int frequency)
 		{
+			try
+			{
+				TimeSpan step = field == 13 ? TimeSpan.FromSeconds(frequency) : field == 12 ? TimeSpan.FromMinutes(frequency) : TimeSpan.FromHours(frequency);
+				DateTime gridStart = nextRunCal;
+				nextRunCal = startCal.CompareTo(currentCal) > 0 ? onGrid(gridStart, step, startCal) : onGrid(gridStart, step, currentCal.AddTicks(1));
+				while (nextRunCal.CompareTo(nextYearCal) < 0)
+				{
+					if (!runHourSatisfied(nextRunCal.Hour, runHours))
+					{
+						nextRunCal = onGrid(gridStart, step, nextRunCal.Date.AddHours(nextRunCal.Hour + 1));
+					}
+					else if (!daySatisfied(runDays, runWeeks, runWeeksOfYear))
+					{
+						nextRunCal = onGrid(gridStart, step, nextRunCal.Date.AddDays(1));
+					}
+					else
+					{
+						return;
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				com.fennovan.engine.mods.log.Log.debug(e);
+			}
+		}
+
+		/// <summary>
+		/// The first time at or after from on the grid of step through gridStart.
+		/// </summary>
+		private static DateTime onGrid(DateTime gridStart, TimeSpan step, DateTime from)
+		{
+			long steps = (from.Ticks - gridStart.Ticks) / step.Ticks;
+			DateTime time = gridStart.AddTicks(steps * step.Ticks);
+			return time.CompareTo(from) < 0 ? time.Add(step) : time;
+		}
+
+		/// <summary>
+		/// Whether the day of nextRunCal is a run day (1 = Sunday ... 7 = Saturday), in a run week of
+		/// its month and in a run week of the year.
+		/// </summary>
+		private bool daySatisfied(String runDays, String runWeeks, String runWeeksOfYear)
+		{
+			int dayOfWeek = (int) nextRunCal.DayOfWeek + 1;
+			int weekOfMonth = (nextRunCal.Day - 1 + (int) new DateTime(nextRunCal.Year, nextRunCal.Month, 1).DayOfWeek) / 7 + 1;
+			int weekOfYear = new System.Globalization.GregorianCalendar().GetWeekOfYear(nextRunCal, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
+			return runDaySatisfied(dayOfWeek, runDays) && runDaySatisfied(weekOfMonth, runWeeks) && runWeeksOfYearSatisfied(weekOfYear, runWeeksOfYear);
 		}
 
 		/// <summary>
@@ -170,10 +224,11 @@ namespace com.fennovan.engine.core
 					{
 						break;
 					}
-					nextRunCal.AddDays(frequency);
+					nextRunCal = nextRunCal.AddDays(frequency);
 				}
-				while (nextRunCal.CompareTo(nextYearCal) < 0)
+				while (nextRunCal.CompareTo(nextYearCal) < 0 && !daySatisfied(runDays, runWeeks, runWeeksOfYear))
 				{
+					nextRunCal = nextRunCal.AddDays(1);
 				}
 			}
 			catch (Exception e)
@@ -182,14 +237,65 @@ namespace com.fennovan.engine.core
 			}
 		}
 
+		/// <summary>
+		/// Period 5: the first run date (a day of the month in runDates) of a run month (0 =
+		/// January) after now and not before the start date.
+		/// </summary>
 		internal virtual void  monthData(String runDates, String runMonths, int frequency)
 		{
-			return ;
+			try
+			{
+				while (nextRunCal.CompareTo(nextYearCal) < 0)
+				{
+					int runDate = runMonthSatisfied(nextRunCal.Month - 1, runMonths) ? getRunDate(runDates) : -1;
+					if (runDate > 0)
+					{
+						nextRunCal = nextRunCal.AddDays(runDate - nextRunCal.Day);
+						return;
+					}
+					nextRunCal = nextRunCal.AddDays(1 - nextRunCal.Day).AddMonths(1);
+				}
+			}
+			catch (Exception e)
+			{
+				com.fennovan.engine.mods.log.Log.debug(e);
+			}
 		}
 
+		/// <summary>
+		/// The first date of runDates in the month of nextRunCal, at its time, that is after now and
+		/// not before the start date; -1 when none is left in that month.
+		/// </summary>
 		internal virtual int getRunDate(String runDates)
 		{
-			return 1;
+			try
+			{
+				int runDate = -1;
+				SupportClass1.Tokenizer tokenizer = new SupportClass1.Tokenizer(runDates, ",");
+				while (tokenizer.HasMoreTokens())
+				{
+					int date = Int32.Parse(tokenizer.NextToken().Trim());
+					if (date < 1 || date > DateTime.DaysInMonth(nextRunCal.Year, nextRunCal.Month) || (runDate > 0 && date > runDate))
+					{
+						continue;
+					}
+					DateTime run = nextRunCal.AddDays(date - nextRunCal.Day);
+					if (run.CompareTo(currentCal) > 0 && run.CompareTo(startCal) >= 0)
+					{
+						runDate = date;
+					}
+				}
+				return runDate;
+			}
+			catch (Exception e)
+			{
+				com.fennovan.engine.mods.log.Log.debug(e);
+				String s = "ScheduleCalculator.getRunDate():  ERROR calculating next run time for schedule = " + taskTitle;
+				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.activityLogFileInfo, s);
+				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.outputLogFileInfo, s);
+				nextRunCal = nextRunCal.AddYears(1);
+				return -1;
+			}
 		}
 
 		/// <summary>
@@ -223,7 +329,7 @@ namespace com.fennovan.engine.core
 				String s = "ScheduleCalculator.runHourSatisfied():  ERROR calculating next run time for schedule = " + taskTitle;
 				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.activityLogFileInfo, s);
 				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.outputLogFileInfo, s);
-				nextRunCal.AddYears(1);
+				nextRunCal = nextRunCal.AddYears(1);
 				return false;
 			}
 		}
@@ -258,7 +364,7 @@ namespace com.fennovan.engine.core
 				String s = "ScheduleCalculator.runDaySatisfied():  ERROR calculating next run time for schedule = " + taskTitle;
 				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.activityLogFileInfo, s);
 				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.outputLogFileInfo, s);
-				nextRunCal.AddYears(1);
+				nextRunCal = nextRunCal.AddYears(1);
 				return false;
 			}
 		}
@@ -292,7 +398,7 @@ namespace com.fennovan.engine.core
 				String s = "ScheduleCalculator.runMonthSatisfied():  ERROR calculating next run time for schedule = " + taskTitle;
 				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.activityLogFileInfo, s);
 				com.fennovan.engine.mods.log.Log.log(com.fennovan.engine.mods.log.Log.outputLogFileInfo, s);
-				nextRunCal.AddYears(1);
+				nextRunCal = nextRunCal.AddYears(1);
 				return false;
 			}
 		}
