@@ -119,6 +119,9 @@ namespace com.fennovan.engine.core
 				case TaskTypes.APPEND_FILES:
 					stopper.register();
 					return new AppendFilesTask(par, stopper).runTask(par);
+				case TaskTypes.FILE_DIRECTORY_PROPERTIES:
+					stopper.register();
+					return new FilePropertiesTask(par, stopper).runTask(par);
 				case TaskTypes.FILE_MONITOR:
 					stopper.register();
 					return new FileMonitorTask(par, stopper).runTask(par);

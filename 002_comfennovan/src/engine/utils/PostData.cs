@@ -12,7 +12,8 @@ namespace com.fennovan.engine.utils
     {
         public string status = "OK";
         public string dataLine = "";
-        internal string postCgi = "http://tracker.example/cgi-bin/tracker.pl";
+        // The POST_URL of engineSettings.jsd, when set, takes the place of the tracking endpoint.
+        internal string postCgi = UtilityMethods.loadProperties(com.fennovan.engine.core.Paths.ENGINE_SETTINGS_FILEPATH)?["POST_URL"] ?? "http://tracker.example/cgi-bin/tracker.pl";
 
         /*  
 		usage: PostData pd = new PostData();

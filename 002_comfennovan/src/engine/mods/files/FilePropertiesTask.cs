@@ -55,8 +55,7 @@ namespace com.fennovan.engine.mods.files
 		}
 
 		/// <summary>
-		/// Returns 100 when the settings cannot be loaded, otherwise the exitCode field, which
-		/// stays 0 here because the value returned by runTask() is discarded.
+		/// Returns 100 when the settings cannot be loaded, otherwise the exit code of runTask().
 		/// </summary>
 		internal virtual int runTask(String[] par)
 		{
@@ -78,7 +77,7 @@ namespace com.fennovan.engine.mods.files
 			// previous run's values in place; any later failure leaves them empty.
 			cleanupVariables();
 
-			runTask();
+			this.exitCode = runTask();
 
 			return(this.exitCode);
 		}

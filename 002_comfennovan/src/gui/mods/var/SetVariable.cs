@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using com.fennovan.engine.mods.log;
-using com.fennovan.engine.mods.file;
 using com.fennovan.engine.utils;
-using com.fennovan.engine.mods.result;
 using com.fennovan.engine.core;
 using com.fennovan.gui.utils;
 using System.Collections.Specialized;

@@ -2,14 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using com.fennovan.engine.mods.log;
-using com.fennovan.engine.mods.file;
 using com.fennovan.engine.utils;
-using com.fennovan.engine.mods.result;
 using com.fennovan.engine.core;
 using com.fennovan.gui.utils;
 using com.fennovan.engine.mods;
-using com.fennovan.engine.mods.gui;
-using com.fennovan.engine.mods.process;
 using com.fennovan.gui.mods.script;
 
 namespace com.fennovan.gui.mods.var
