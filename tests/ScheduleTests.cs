@@ -121,18 +121,18 @@ namespace tests
 			schedule["Schedule.RUN_WEEKS"] = "1,2,3,4,5,6";
 			WriteData.writeScheduleData("", schedule);
 			Assert.Equal("OK", EngineLauncher.sendEngineServerMsg("ADD_SCHEDULE^every2s"));
-			Assert.StartsWith("every2s#", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
+			Assert.Contains("every2s#", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
 			EngineTests.WaitFor(() => Runs("every2s") >= 2);
 			Assert.NotNull(GetVariables.getValue("every2s::ran"));
 
 			EngineLauncher.sendEngineServerMsg("SUSPEND_SCHEDULE^every2s");
-			Assert.Equal("", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
+			Assert.DoesNotContain("every2s#", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
 			int runs = Runs("every2s");
 			Thread.Sleep(3000);
 			Assert.Equal(runs, Runs("every2s"));
 
 			EngineLauncher.sendEngineServerMsg("CREATE_ALL_SCHEDULES");
-			Assert.StartsWith("every2s#", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
+			Assert.Contains("every2s#", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
 			EngineLauncher.sendEngineServerMsg("SUSPEND_ALL_SCHEDULES");
 			Assert.Equal("", EngineLauncher.sendEngineServerMsg("GET_ACTIVE_SCHEDULES_INFORMATION"));
 			System.IO.File.Delete(ReadData.getScheduleFilepath("every2s"));

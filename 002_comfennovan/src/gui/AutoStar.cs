@@ -5,6 +5,8 @@ using com.fennovan.engine.core;
 using com.fennovan.engine.mods.log;
 using com.fennovan.engine.utils;
 using com.fennovan.gui.core;
+using com.fennovan.gui.mods.email;
+using com.fennovan.gui.mods.log;
 using com.fennovan.gui.mods.files;
 using com.fennovan.gui.mods.monitor;
 using com.fennovan.gui.mods.var;
@@ -14,7 +16,8 @@ namespace com.fennovan.gui
 {
 	/// <summary>
 	/// The main window: the task-type tree (a double-click opens the editor for a new task of that
-	/// type) above the task tree of data/tasks (a double-click opens the task in its editor).
+	/// type) above the task tree of data/tasks (a double-click opens the task in its editor), the
+	/// schedule table beside them, and a menu of the settings windows.
 	/// </summary>
 	public class AutoStar : Form
 	{
@@ -23,6 +26,7 @@ namespace com.fennovan.gui
 		internal readonly FileSystemTreeView taskTree = new FileSystemTreeView();
 		internal readonly SplitContainer mainSplit = new SplitContainer { Dock = DockStyle.Fill };
 		internal readonly MenuStrip menu = new MenuStrip();
+		internal readonly ScheduleTableView scheduleTable = new ScheduleTableView();
 
 		/// <summary>Opens the main window; refuses outside the trial without a valid key.</summary>
 		public static void start()
@@ -52,10 +56,19 @@ namespace com.fennovan.gui
 			treeSplit.Panel1.Controls.Add(taskTypeTree);
 			treeSplit.Panel2.Controls.Add(taskTree);
 			mainSplit.Panel1.Controls.Add(treeSplit);
+			mainSplit.Panel2.Controls.Add(scheduleTable.getScheduleTablePanel());
 			ToolStripMenuItem tasksMenu = new ToolStripMenuItem("Tasks");
 			tasksMenu.DropDownItems.Add("Clipboard", null, (sender, e) => openEditor(TaskTypes.CLIPBOARD, ""));
 			tasksMenu.DropDownItems.Add("Feedback", null, (sender, e) => new Feedback(Text).Show());
 			menu.Items.Add(tasksMenu);
+			ToolStripMenuItem settingsMenu = new ToolStripMenuItem("Settings");
+			settingsMenu.DropDownItems.Add("Variables", null, (sender, e) => new VariableList().Show());
+			settingsMenu.DropDownItems.Add("E-mail Profiles", null, (sender, e) => new EmailProfiles().Show());
+			settingsMenu.DropDownItems.Add("Log Settings", null, (sender, e) => new LogSettings().Show());
+			settingsMenu.DropDownItems.Add("Backup", null, (sender, e) => new BackupSettings(BackupSettings.BACKUP).Show());
+			settingsMenu.DropDownItems.Add("Restore", null, (sender, e) => new BackupSettings(BackupSettings.RESTORE).Show());
+			settingsMenu.DropDownItems.Add("Register", null, (sender, e) => new Register().Show());
+			menu.Items.Add(settingsMenu);
 			Controls.Add(mainSplit);
 			Controls.Add(menu);
 			MainMenuStrip = menu;
@@ -109,12 +122,13 @@ namespace com.fennovan.gui
 			return editor;
 		}
 
-		/// <summary>Reloads the task tree of the main window after an editor saved a task.</summary>
+		/// <summary>Reloads the task tree and the schedule table of the main window after an editor saved a task.</summary>
 		public static void refreshTaskTreeAndTable()
 		{
 			if (instance != null)
 			{
 				instance.taskTree.Reload();
+				instance.scheduleTable.LoadData(Paths.SCHEDULES_FOLDER);
 			}
 		}
 	}

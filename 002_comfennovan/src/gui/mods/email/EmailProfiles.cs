@@ -297,6 +297,7 @@ namespace com.fennovan.gui.mods.email
 
             com.fennovan.engine.mods.email.SendEmail emailSender = new com.fennovan.engine.mods.email.SendEmail(host, fromAddress, toAddress, subject, bodyMessage);
             emailSender.useSSL = checkBoxUseSSL.Checked;
+            if (int.TryParse(textBoxPort.Text, out int port)) emailSender.port = port;
             try
             {
                 // A blank or non-numeric SSL port throws here and falls back to 465.
