@@ -152,13 +152,9 @@ namespace tests
 		public void NotifiesByEmailAfterAManualRun()
 		{
 			int port = TransferTaskTests.FreePort();
-			ProcessStartInfo start = new ProcessStartInfo("/usr/bin/python3", "-u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:" + port);
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			Process smtp = Process.Start(start);
+			Process smtp = TestEnvironment.StartSmtpServer(port);
 			try
 			{
-				TransferTaskTests.WaitForPort(port);
 				File.WriteAllText(Paths.EMAIL_SERVER_PROFILES_FILEPATH, "profile_local=local\nlocal_host=127.0.0.1\nlocal_port=" + port + "\n");
 				File.WriteAllText(Paths.EMAIL_NOTIFY_PROFILES_FILEPATH, "notified_profile=local\nnotified_from=engine@example.com\nnotified_to=admin@example.com\n");
 				TestEnvironment.WriteTask("notified", "DELAY", "10");

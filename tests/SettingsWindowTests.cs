@@ -119,13 +119,9 @@ namespace tests
 		public void EmailProfilesSavesLoadsDeletesAndTestsAProfile()
 		{
 			int port = TransferTaskTests.FreePort();
-			ProcessStartInfo start = new ProcessStartInfo("/usr/bin/python3", "-u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:" + port);
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			Process smtp = Process.Start(start);
+			Process smtp = TestEnvironment.StartSmtpServer(port);
 			try
 			{
-				TransferTaskTests.WaitForPort(port);
 				using (EmailProfiles profiles = new EmailProfiles())
 				{
 					profiles.Show();

@@ -51,6 +51,17 @@ namespace tests
 			return path;
 		}
 
+		/// <summary>A loopback SMTP server that prints each message it receives on its standard output.</summary>
+		public static Process StartSmtpServer(int port)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("/usr/bin/python3", "-u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:" + port);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			Process smtp = Process.Start(start);
+			TransferTaskTests.WaitForPort(port);
+			return smtp;
+		}
+
 		public static string TempFile(string name, string content)
 		{
 			Init();
