@@ -216,7 +216,7 @@ namespace tests
 			File.Delete(Paths.TASKS_FOLDER + "/backedup");
 			using (BackupSettings restore = new BackupSettings(BackupSettings.RESTORE))
 			{
-				GuiTests.Field<TextBox>(restore, "dirText").Text = Path.Combine(TestEnvironment.Folder, "files");
+				GuiTests.Field<TextBox>(restore, "dirText").Text = Directory.CreateDirectory(Path.Combine(TestEnvironment.Folder, "notdata", "misc")).Parent.FullName;
 				List<string> refused = Answering(() => Button(restore, "toolStripButtonBackupRestore").PerformClick());
 				Assert.StartsWith("Invalid or empty backup directory", refused.Single());
 				Assert.False(File.Exists(Paths.TASKS_FOLDER + "/backedup"));
