@@ -179,6 +179,28 @@ namespace tests
 		}
 
 		[Fact]
+		public void RefusesToStartAfterTheTrial()
+		{
+			string trialFile = Path.Combine(Environment.GetEnvironmentVariable("userprofile"), ".userNetIni1Aut");
+			string saved = File.ReadAllText(trialFile);
+			try
+			{
+				File.WriteAllText(trialFile, "ID=" + DateTime.Now.AddDays(-40).ToString() + Environment.NewLine);
+				ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnvironment.BaseDirectory, "Engine.exe") + "\"");
+				start.WorkingDirectory = TestEnvironment.Folder;
+				start.UseShellExecute = false;
+				start.RedirectStandardError = true;
+				Process refused = Process.Start(start);
+				Assert.True(refused.WaitForExit(10000));
+				Assert.Equal(1, refused.ExitCode);
+			}
+			finally
+			{
+				File.WriteAllText(trialFile, saved);
+			}
+		}
+
+		[Fact]
 		public void RestartKeepsServingAndShutdownEndsTheProcess()
 		{
 			Assert.Equal("OK", EngineLauncher.sendEngineServerMsg("RESTART_ENGINE"));
