@@ -35,12 +35,18 @@ namespace tests
 		{
 			TestEnvironment.Init();
 			SetSetting("ENGINE_PORT", TransferTaskTests.FreePort().ToString());
+			Process process = EngineProcess();
+			TransferTaskTests.WaitForPort(Engine.EnginePort);
+			return process;
+		}
+
+		/// <summary>Engine.exe started from the test's install folder, as README says.</summary>
+		private static Process EngineProcess()
+		{
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnvironment.BaseDirectory, "Engine.exe") + "\"");
 			start.WorkingDirectory = TestEnvironment.Folder;
 			start.UseShellExecute = false;
-			Process process = Process.Start(start);
-			TransferTaskTests.WaitForPort(Engine.EnginePort);
-			return process;
+			return Process.Start(start);
 		}
 
 		internal static void SetSetting(string key, string value)
@@ -181,23 +187,12 @@ namespace tests
 		[Fact]
 		public void RefusesToStartAfterTheTrial()
 		{
-			string trialFile = Path.Combine(Environment.GetEnvironmentVariable("userprofile"), ".userNetIni1Aut");
-			string saved = File.ReadAllText(trialFile);
-			try
+			TestEnvironment.WithExpiredTrial(() =>
 			{
-				File.WriteAllText(trialFile, "ID=" + DateTime.Now.AddDays(-40).ToString() + Environment.NewLine);
-				ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnvironment.BaseDirectory, "Engine.exe") + "\"");
-				start.WorkingDirectory = TestEnvironment.Folder;
-				start.UseShellExecute = false;
-				start.RedirectStandardError = true;
-				Process refused = Process.Start(start);
+				Process refused = EngineProcess();
 				Assert.True(refused.WaitForExit(10000));
 				Assert.Equal(1, refused.ExitCode);
-			}
-			finally
-			{
-				File.WriteAllText(trialFile, saved);
-			}
+			});
 		}
 
 		[Fact]

@@ -87,20 +87,12 @@ namespace tests
 		[Fact]
 		public void ExpiredTrialRunsNothing()
 		{
-			string trialFile = Path.Combine(Environment.GetEnvironmentVariable("userprofile"), ".userNetIni1Aut");
-			new Registration();
-			string saved = File.ReadAllText(trialFile);
-			try
+			TestEnvironment.WithExpiredTrial(() =>
 			{
-				File.WriteAllText(trialFile, "ID=" + DateTime.Now.AddDays(-40).ToString() + Environment.NewLine);
 				TestEnvironment.WriteTask("expired1", "VARIABLES_SET", "expired1::ran", "yes");
 				Assert.Equal(1, new Task().launchTask("expired1"));
 				Assert.Null(GetVariables.getValue("expired1::ran"));
-			}
-			finally
-			{
-				File.WriteAllText(trialFile, saved);
-			}
+			});
 		}
 
 		[Fact]

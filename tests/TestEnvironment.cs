@@ -51,6 +51,24 @@ namespace tests
 			return path;
 		}
 
+		/// <summary>Runs the action with a trial that ended ten days ago, then puts the trial record back.</summary>
+		public static void WithExpiredTrial(Action action)
+		{
+			Init();
+			new com.fennovan.engine.utils.Registration();
+			string trialFile = Path.Combine(Environment.GetEnvironmentVariable("userprofile"), ".userNetIni1Aut");
+			string saved = File.ReadAllText(trialFile);
+			try
+			{
+				File.WriteAllText(trialFile, "ID=" + DateTime.Now.AddDays(-40).ToString() + Environment.NewLine);
+				action();
+			}
+			finally
+			{
+				File.WriteAllText(trialFile, saved);
+			}
+		}
+
 		/// <summary>A loopback SMTP server that prints each message it receives on its standard output.</summary>
 		public static Process StartSmtpServer(int port)
 		{
