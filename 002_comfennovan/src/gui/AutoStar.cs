@@ -28,16 +28,22 @@ namespace com.fennovan.gui
 		internal readonly MenuStrip menu = new MenuStrip();
 		internal readonly ScheduleTableView scheduleTable = new ScheduleTableView();
 
-		/// <summary>Opens the main window; refuses outside the trial without a valid key.</summary>
+		/// <summary>
+		/// Opens the main window. Outside the trial without a valid key, Register opens first as a
+		/// modal dialog, and the main window opens only if a key entered there unlocks the program.
+		/// </summary>
 		public static void start()
 		{
+			Application.EnableVisualStyles();
 			if (!new Registration().runPermit())
 			{
-				Log.log(Log.activityLogFileInfo, "Trial period has expired. Program not started");
-				MessageBox.Show("The trial period has expired. Please enter a registration key.");
-				Environment.Exit(1);
+				new Register().ShowDialog();
+				if (!new Registration().runPermit())
+				{
+					Log.log(Log.activityLogFileInfo, "Trial period has expired. Program not started");
+					Environment.Exit(1);
+				}
 			}
-			Application.EnableVisualStyles();
 			Application.Run(new AutoStar());
 		}
 
