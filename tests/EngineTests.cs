@@ -35,19 +35,11 @@ namespace tests
 		{
 			TestEnvironment.Init();
 			SetSetting("ENGINE_PORT", TransferTaskTests.FreePort().ToString());
-			Process process = EngineProcess();
+			Process process = TestEnvironment.StartProgram("Engine.exe");
 			TransferTaskTests.WaitForPort(Engine.EnginePort);
 			return process;
 		}
 
-		/// <summary>Engine.exe started from the test's install folder, as README says.</summary>
-		private static Process EngineProcess()
-		{
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnvironment.BaseDirectory, "Engine.exe") + "\"");
-			start.WorkingDirectory = TestEnvironment.Folder;
-			start.UseShellExecute = false;
-			return Process.Start(start);
-		}
 
 		internal static void SetSetting(string key, string value)
 		{
@@ -189,7 +181,7 @@ namespace tests
 		{
 			TestEnvironment.WithExpiredTrial(() =>
 			{
-				Process refused = EngineProcess();
+				Process refused = TestEnvironment.StartProgram("Engine.exe");
 				Assert.True(refused.WaitForExit(10000));
 				Assert.Equal(1, refused.ExitCode);
 			});

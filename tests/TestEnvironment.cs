@@ -51,6 +51,15 @@ namespace tests
 			return path;
 		}
 
+		/// <summary>A program of the install started from the test's install folder, as README says.</summary>
+		public static Process StartProgram(string program)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(BaseDirectory, program) + "\"");
+			start.WorkingDirectory = Folder;
+			start.UseShellExecute = false;
+			return Process.Start(start);
+		}
+
 		/// <summary>Runs the action with a trial that ended ten days ago, then puts the trial record back.</summary>
 		public static void WithExpiredTrial(Action action)
 		{
