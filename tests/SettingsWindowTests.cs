@@ -202,6 +202,8 @@ namespace tests
 		{
 			string backup = Path.Combine(TestEnvironment.Folder, "backup");
 			Directory.CreateDirectory(Path.Combine(backup, "tasks", "stale"));
+			Directory.CreateDirectory(Path.Combine(backup, "mytasks"));
+			string newBackup = Path.Combine(TestEnvironment.Folder, "backup-new");
 			TestEnvironment.WriteTask("backedup", "DELAY", "1");
 			using (BackupSettings backupWindow = new BackupSettings(BackupSettings.BACKUP))
 			{
@@ -209,16 +211,30 @@ namespace tests
 				GuiTests.Field<CheckBox>(backupWindow, "checkBoxCleanup").Checked = true;
 				Button(backupWindow, "toolStripButtonBackupRestore").PerformClick();
 				Assert.Contains("Total files copied", GuiTests.Field<TextBox>(backupWindow, "textBoxOutput").Text);
+				GuiTests.Field<TextBox>(backupWindow, "dirText").Text = newBackup;
+				Button(backupWindow, "toolStripButtonBackupRestore").PerformClick();
 			}
 			Assert.True(File.Exists(Path.Combine(backup, "tasks", "backedup")));
 			Assert.False(Directory.Exists(Path.Combine(backup, "tasks", "stale")));
+			Assert.True(Directory.Exists(Path.Combine(backup, "mytasks")));
+			Assert.True(File.Exists(Path.Combine(newBackup, "tasks", "backedup")));
 
 			File.Delete(Paths.TASKS_FOLDER + "/backedup");
 			using (BackupSettings restore = new BackupSettings(BackupSettings.RESTORE))
 			{
-				GuiTests.Field<TextBox>(restore, "dirText").Text = Directory.CreateDirectory(Path.Combine(TestEnvironment.Folder, "notdata", "misc")).Parent.FullName;
-				List<string> refused = Answering(() => Button(restore, "toolStripButtonBackupRestore").PerformClick());
-				Assert.StartsWith("Invalid or empty backup directory", refused.Single());
+				string notData = Path.Combine(TestEnvironment.Folder, "notdata");
+				foreach (string folder in new[] { "mytasks", "blogs", "oldsettings" })
+				{
+					Directory.CreateDirectory(Path.Combine(notData, folder));
+				}
+				List<string> refused = Answering(() =>
+				{
+					GuiTests.Field<TextBox>(restore, "dirText").Text = notData;
+					Button(restore, "toolStripButtonBackupRestore").PerformClick();
+					GuiTests.Field<TextBox>(restore, "dirText").Text = Path.Combine(TestEnvironment.Folder, "no-such-backup");
+					Button(restore, "toolStripButtonBackupRestore").PerformClick();
+				});
+				Assert.Equal(2, refused.Count(message => message.StartsWith("Invalid or empty backup directory")));
 				Assert.False(File.Exists(Paths.TASKS_FOLDER + "/backedup"));
 				GuiTests.Field<TextBox>(restore, "dirText").Text = backup;
 				Button(restore, "toolStripButtonBackupRestore").PerformClick();

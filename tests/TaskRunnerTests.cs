@@ -53,6 +53,8 @@ namespace tests
 			Assert.Equal(0, new Task().launchTask("extract1"));
 			Assert.Equal("report-X.txt", GetVariables.getValue("extract1::out"));
 			Assert.Equal("report-X.txt", GetVariables.getValue("extract1::RenamedValue"));
+			TestEnvironment.WriteTask("extract2", "VARIABLES_EXTRACT", "report::file", "[bad", "X", "extract2::out");
+			Assert.Equal(1, new Task().launchTask("extract2"));
 		}
 
 		[Fact]
@@ -149,6 +151,22 @@ namespace tests
 			Assert.Equal("a=b c", loaded["KEY"]);
 			Assert.Equal("", loaded["EMPTY"]);
 			Assert.Equal(2, loaded.Count);
+			File.AppendAllText(path, "SPACED= value\n");
+			NameValueCollection defaults = new NameValueCollection();
+			defaults["DEFAULT"] = "kept";
+			loaded = UtilityMethods.loadProperties(path, defaults);
+			Assert.Equal("value", loaded["SPACED"]);
+			Assert.Equal("kept", loaded["DEFAULT"]);
+		}
+
+		[Fact]
+		public void StatisticsAddToAnExistingCounter()
+		{
+			Statistics.addValue(Statistics.totalFilesCopied, 2);
+			Statistics.addValue(Statistics.totalFilesDeleted, 1);
+			Statistics.addValue(Statistics.totalFilesCopied, 3);
+			NameValueCollection counters = UtilityMethods.loadProperties(Paths.VARIABLES_FOLDER + "/engine_statistics");
+			Assert.Equal("5", counters[Statistics.totalFilesCopied]);
 		}
 
 		[Fact]

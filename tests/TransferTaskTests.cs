@@ -44,6 +44,9 @@ namespace tests
 			Assert.Equal("a.txt", GetVariables.getValue("monitor1::Filenames"));
 			Assert.Equal("True", GetVariables.getValue("monitor1::MonitoringConditionSatisfied"));
 			Assert.Equal("a.txt", GetVariables.getValue("followup1::ran"));
+			File.Delete(Path.Combine(folder, "a.txt"));
+			Assert.Equal(0, new Task().launchTask("monitor1"));
+			Assert.Equal("False", GetVariables.getValue("monitor1::MonitoringConditionSatisfied"));
 
 			TestEnvironment.WriteTask("monitor2", "FILE_MONITOR", folder, "\\.txt$", "", "file size", ">", "10", "", "", "", "");
 			Assert.Equal(0, new Task().launchTask("monitor2"));
@@ -62,6 +65,9 @@ namespace tests
 			Assert.Equal(-100, new Task().launchTask("submonitor1"));
 			Assert.Equal("two", GetVariables.getValue("submonitor1::SubdirectoryNames"));
 			Assert.Equal("2", GetVariables.getValue("submonitor1::TotalFiles"));
+			File.Delete(Path.Combine(folder, "two", "y"));
+			Assert.Equal(0, new Task().launchTask("submonitor1"));
+			Assert.Equal("False", GetVariables.getValue("submonitor1::MonitoringConditionSatisfied"));
 		}
 
 		[Fact]
@@ -98,7 +104,7 @@ namespace tests
 				string url = "http://127.0.0.1:" + port + "/files";
 				TestEnvironment.WriteTask("web1", "WEB_DOWNLOAD", url, "a.txt|b.txt", local, "", "true", "false", "", "", "", "", "");
 				Assert.Equal(0, new Task().launchTask("web1"));
-				Assert.Equal("content of /files/a.txt", File.ReadAllText(Path.Combine(local, "a.txt")).TrimEnd());
+				Assert.Equal("content of /files/a.txt", File.ReadAllText(Path.Combine(local, "a.txt")));
 				Assert.Equal("2", GetVariables.getValue("web1::FilesDownloaded"));
 				Assert.True(Math.Abs((File.GetLastWriteTime(Path.Combine(local, "b.txt")) - modified).TotalSeconds) < 2);
 
@@ -116,6 +122,8 @@ namespace tests
 				TestEnvironment.WriteTask("web4", "WEB_DOWNLOAD", url, "missing.txt", local, "", "false", "false", "", "", "", "", "");
 				Assert.Equal(1, new Task().launchTask("web4"));
 				Assert.Equal("1", GetVariables.getValue("web4::FilesFailed"));
+				TestEnvironment.WriteTask("web5", "WEB_DOWNLOAD", url + "/missing.htm", "", local, "", "false", "false", "", "", "", "", "");
+				Assert.Equal(1, new Task().launchTask("web5"));
 			}
 			finally
 			{
@@ -192,9 +200,10 @@ namespace tests
 			Directory.CreateDirectory(Path.Combine(remote, "sub"));
 			File.WriteAllText(Path.Combine(remote, "sub", "b.txt"), "b");
 			File.WriteAllText(Path.Combine(remote, "a.txt"), "a");
+			File.WriteAllText(Path.Combine(remote, "c.txt"), "c");
 			string local = NewFolder("ftplocal");
 			int port = FreePort();
-			Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + port + " -d \"" + remote + "\" -u user -P secret") { UseShellExecute = false, RedirectStandardError = true });
+			Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + port + " -d \"" + remote + "\" -u user -P secret -w") { UseShellExecute = false, RedirectStandardError = true });
 			try
 			{
 				WaitForPort(port);
@@ -224,6 +233,22 @@ namespace tests
 				parameters[3] = "wrong";
 				TestEnvironment.WriteTask("ftp2", "FTP", parameters);
 				Assert.Equal(1, new Task().launchTask("ftp2"));
+
+				// A move: the first listed file cannot take its final name, so it alone stays.
+				string moved = NewFolder("ftpmoved");
+				string[] listed = Directory.GetFiles(remote);
+				Directory.CreateDirectory(Path.Combine(moved, Path.GetFileName(listed[0]), "inner"));
+				settings[1] = moved;
+				settings[7] = ".tmp";     // TempExtension
+				settings[20] = "false";  // IncludeSubdirectories
+				settings[22] = "true";   // DeleteSourceFile
+				settings[23] = "true";   // UseTempExtension
+				settings[27] = "false";  // TransferBasedOnFtpLog
+				settings.CopyTo(parameters, 4);
+				parameters[3] = "secret";
+				TestEnvironment.WriteTask("ftp3", "FTP", parameters);
+				new Task().launchTask("ftp3");
+				Assert.Equal(new[] { listed[0] }, Directory.GetFiles(remote));
 			}
 			finally
 			{
@@ -301,6 +326,8 @@ namespace tests
 		{
 			Assert.True(new CriticalFolder("/").isCriticalFolder());
 			Assert.True(new CriticalFolder(Environment.GetEnvironmentVariable("userprofile")).isCriticalFolder());
+			Assert.True(new CriticalFolder(Environment.GetEnvironmentVariable("userprofile") + "/").HomeFolder);
+			Assert.True(new CriticalFolder(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/").isCriticalFolder());
 			Assert.False(new CriticalFolder(Path.Combine(TestEnvironment.Folder, "files")).isCriticalFolder());
 		}
 	}

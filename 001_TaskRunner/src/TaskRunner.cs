@@ -4,8 +4,8 @@ namespace TaskRunner
   {
     static void Main(string[] args)
     {
-      // With no arguments, args[0] throws IndexOutOfRangeException.
-      int status = new com.fennovan.engine.core.Task().launchTask(args[0]);
+      // With no arguments no task is found, and the status is 1.
+      int status = new com.fennovan.engine.core.Task().launchTask(args.Length > 0 ? args[0] : "");
       // Callers read the task's status from the exit code.
       System.Environment.Exit(status);
     }

@@ -44,6 +44,7 @@ namespace com.fennovan.engine.core
 				ILog.log(ILog.outputLogFileInfo, string_Renamed);
 				ILog.log(ILog.activityLogFileInfo, string_Renamed);
 				ILog.debug(ex);
+				client.Close();
 			}
 		}
 

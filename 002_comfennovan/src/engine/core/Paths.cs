@@ -96,8 +96,8 @@ namespace com.fennovan.engine.core
 		public static readonly string BACKUP_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "backup.jsd";
 		public static readonly string PASSWORDS_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "passManager.jsd";
 		public static readonly string APPEND_FILENAME_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "appendFilename.jsd";
-		public static readonly string STARTUP_TASKS_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "appendFilename.jsd";
-		public static readonly string FILE_IN_USE_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "startupTasks.jsd";
+		public static readonly string STARTUP_TASKS_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "startupTasks.jsd";
+		public static readonly string FILE_IN_USE_SETTINGS_FILEPATH = Paths.SETTINGS_FOLDER + System.IO.Path.DirectorySeparatorChar + "fileInUse.jsd";
 
 		/// <summary>
 		/// Compile Set of ALL Registered Add-Ons

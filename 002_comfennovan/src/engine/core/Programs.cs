@@ -110,8 +110,8 @@ namespace com.fennovan.engine.core
                 string retval = StoredProgram;
                 // Program is read through the cache while the suffix check uses StoredEdition,
                 // which rereads the settings file and overwrites the cached edition. A null
-                // Program throws here.
-                if (Program.Equals(AutomationStar) && StoredEdition.Equals(EDITION_PROFESSIONAL))
+                // Program gets no suffix.
+                if (AutomationStar.Equals(Program) && StoredEdition.Equals(EDITION_PROFESSIONAL))
                 {
                     retval += " Professional";
                 }

@@ -428,14 +428,14 @@ namespace com.fennovan.engine.core
 				return true;
 			}
 
-			// specific weeks
+			// specific weeks, or a single week
 			// for example - 1, 2, 3, 15, 16, 17, 20, 23, 24
-			if (runWeeksOfYear.Length > 0 && runWeeksOfYear.IndexOf(",") > - 1)
+			if (runWeeksOfYear.Length > 0 && (runWeeksOfYear.IndexOf(",") > - 1 || runWeeksOfYear.IndexOf("-") == - 1))
 			{
 				SupportClass1.Tokenizer tokenizer = new SupportClass1.Tokenizer(runWeeksOfYear, ",");
 				while (tokenizer.HasMoreTokens())
 				{
-					if (tokenizer.NextToken().Equals((Convert.ToString(weekOfYear))))
+					if (tokenizer.NextToken().Trim().Equals((Convert.ToString(weekOfYear))))
 					{
 						return true;
 					}

@@ -102,8 +102,8 @@ namespace com.fennovan.engine.utils
                     DirectoryInfo dirinfo = new DirectoryInfo(path);
                     // Lower-cases the stored path as well, so a later HomeFolder check starts from
                     // this lowered form; its own comparison is upper-cased, so the match result is
-                    // unaffected.
-                    path = dirinfo.FullName.ToLower();
+                    // unaffected. A trailing separator is dropped, as the special folders have none.
+                    path = dirinfo.FullName.TrimEnd(Path.DirectorySeparatorChar).ToLower();
 
                     //paths representing the different system folders
                     String programFilesFolder = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles).ToLower();
@@ -114,8 +114,8 @@ namespace com.fennovan.engine.utils
                     String applicationDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToLower();
                     String windowsSystemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System).ToLower();
                     String desktopFolder2 = Environment.GetFolderPath(Environment.SpecialFolder.Desktop).ToLower();
-                    // Folders with no file system path come back as an empty string. The full path
-                    // of the folder under test is never empty, so they never match.
+                    // Folders with no file system path come back as an empty string. The path under
+                    // test is empty only for the root folder, which counts as critical anyway.
                     String myComputerFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer).ToLower();
                     String programsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Programs).ToLower();
 
@@ -160,10 +160,10 @@ namespace com.fennovan.engine.utils
                 try
                 {
 
-                    // FullName keeps a trailing separator, so "C:\Users\name\" does not equal the
-                    // profile path "C:\Users\name" and is not reported here.
+                    // FullName keeps a trailing separator, so it is dropped: "C:\Users\name\"
+                    // then equals the profile path "C:\Users\name".
                     FileInfo fileinfo = new FileInfo(path);
-                    path = fileinfo.FullName;
+                    path = fileinfo.FullName.TrimEnd(Path.DirectorySeparatorChar);
 
                     //get the users home folder path
                     String homeFolder = Environment.GetEnvironmentVariable("userprofile");

@@ -43,6 +43,7 @@ namespace com.fennovan.engine.utils
                 Stream streamResponse = myHttpWebResponse.GetResponseStream();
                 StreamReader streamRead = new StreamReader(streamResponse);
                 dataLine = streamRead.ReadToEnd();
+                myHttpWebResponse.Close();
                 return 0;
             }
             catch (System.Exception err)

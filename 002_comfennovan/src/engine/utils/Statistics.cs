@@ -32,7 +32,8 @@ namespace com.fennovan.engine.utils
 					bool flag = false;
 					NameValueCollection properties = UtilityMethods.loadProperties(statisticsFile);
 
-					IEnumerator keys = properties.Keys.GetEnumerator();
+					// AllKeys is a copy, so setting a value below does not break the enumeration.
+					IEnumerator keys = properties.AllKeys.GetEnumerator();
 
 					while (keys.MoveNext())
 					{

@@ -291,10 +291,6 @@ namespace com.fennovan.engine.utils
 					if (!System.IO.File.Exists(F.FullName))
 						SupportClass1.FileSupport.CreateNewFile(F);
 					
-					// This reassignment replaces the collection that was seeded from defaults, so
-					// the defaults never reach the result.
-					props = new System.Collections.Specialized.NameValueCollection();
-					
 					System.IO.FileStream fstream = new System.IO.FileStream(F.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 					System.IO.StreamReader reader = new System.IO.StreamReader(fstream);
 					
@@ -307,10 +303,10 @@ namespace com.fennovan.engine.utils
 							System.String key = line.Substring(0, (index) - (0));
 							key = key.Trim();
 							
-							// The value keeps any leading whitespace, because the TrimStart result
-							// is discarded. Only the key is trimmed.
+							// Leading whitespace is dropped from the value, so "key= value"
+							// reads as "value".
 							System.String val = line.Substring((index + 1) - (0));
-							val.TrimStart();
+							val = val.TrimStart();
 							
 							// Add keeps duplicate keys. Reading the key later gives all its values
 							// joined with commas.
@@ -607,7 +603,7 @@ namespace com.fennovan.engine.utils
 					System.DateTime date = fileList[i].LastWriteTime;
 					lastMod = SupportClass1.FormatDateTime(dtf, date);
 					System.String permissions = "";
-					if (fileList[i].IsReadOnly)
+					if (fileList[i].Exists)
 					{
 						permissions += "r";
 					}
@@ -615,8 +611,8 @@ namespace com.fennovan.engine.utils
 					{
 						permissions += "w";
 					}
-					// The permission mark is always padded to two characters: "--", "r-", "w-" or
-					// "rw".
+					// The permission mark is always padded to two characters: "--" (a folder), "r-"
+					// (a read-only file) or "rw".
 					if (permissions.Length == 0)
 					{
 						permissions = "--";

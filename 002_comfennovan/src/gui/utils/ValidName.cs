@@ -62,9 +62,10 @@ namespace com.fennovan.gui.utils
 			}
 			catch (Exception e)
 			{
-				// After an exception the method still reaches the final return and reports the
-				// title as valid.
+				// A title that could not be checked is refused, with the error as the message.
 				com.fennovan.engine.mods.log.Log.debug(e);
+				STATUS = e.Message;
+				return false;
 			}
 			return true;
 		}

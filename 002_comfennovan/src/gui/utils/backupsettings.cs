@@ -222,33 +222,34 @@ namespace com.fennovan.gui.utils
 
         private bool checkValidDataDirectory(String p)
         {
-            // Counts top-level subfolders whose path ends with a known data folder name. For
-            // example, a folder holding logs, settings and tasks gives 3, which passes.
+            // Counts top-level subfolders named like a known data folder. For example, a folder
+            // holding logs, settings and tasks gives 3, which passes.
             int validSubFolders = 0;
-            // Throws if p does not exist or cannot be read.
+            // A folder that does not exist is not a data folder. Throws if p cannot be read.
+            if (!System.IO.Directory.Exists(p))
+                return false;
             string[] subfolders = System.IO.Directory.GetDirectories(p, "*");
             for (int i = 0; i < subfolders.Length; i++)
             {
-                String subfolder = subfolders[i];
-                // Names are matched as suffixes of the full path, so any folder ending in "logs",
-                // including tasklogs, ftplogs and encryptlogs, is counted by this first test.
-                if (subfolder.EndsWith("logs"))
+                String subfolder = System.IO.Path.GetFileName(subfolders[i]);
+                // The folder's own name must equal a data folder name; "mytasks" does not count.
+                if (subfolder.Equals("logs"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("tasklogs"))
+                else if (subfolder.Equals("tasklogs"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("ftplogs"))
+                else if (subfolder.Equals("ftplogs"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("encryptlogs"))
+                else if (subfolder.Equals("encryptlogs"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("settings"))
+                else if (subfolder.Equals("settings"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("tasks"))
+                else if (subfolder.Equals("tasks"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("schedules"))
+                else if (subfolder.Equals("schedules"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("scripts"))
+                else if (subfolder.Equals("scripts"))
                     validSubFolders++;
-                else if (subfolder.EndsWith("variables"))
+                else if (subfolder.Equals("variables"))
                     validSubFolders++;
             }
             //minimally 3 valid subfolders are required
@@ -258,8 +259,8 @@ namespace com.fennovan.gui.utils
         }
 
         /// <summary>
-        /// Recursively deletes only top-level subfolders whose path ends with a known data folder
-        /// name. Files directly in p and other folders are kept. Suffix matching works as in
+        /// Recursively deletes only top-level subfolders named like a known data folder. Files
+        /// directly in p and other folders are kept. Names are matched as in
         /// checkValidDataDirectory.
         /// </summary>
         private void cleanupDirectory(String p)
@@ -268,7 +269,8 @@ namespace com.fennovan.gui.utils
             for (int i = 0; i < subfolders.Length; i++)
             {
                 String subfolder = subfolders[i];
-                if (subfolder.EndsWith("logs"))
+                String name = System.IO.Path.GetFileName(subfolder);
+                if (name.Equals("logs"))
                 {
                     // The message is shown before the delete, so the folder being deleted is
                     // listed even if Delete throws.
@@ -276,49 +278,49 @@ namespace com.fennovan.gui.utils
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("tasklogs"))
+                else if (name.Equals("tasklogs"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("ftplogs"))
+                else if (name.Equals("ftplogs"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("encryptlogs"))
+                else if (name.Equals("encryptlogs"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("settings"))
+                else if (name.Equals("settings"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("tasks"))
+                else if (name.Equals("tasks"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("schedules"))
+                else if (name.Equals("schedules"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("scripts"))
+                else if (name.Equals("scripts"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
                     System.IO.Directory.Delete(subfolder, true);
                 }
-                else if (subfolder.EndsWith("variables"))
+                else if (name.Equals("variables"))
                 {
                     output.Append("Deleting Directory: " + subfolder + Environment.NewLine);
                     textBoxOutput.Text = output.ToString();
@@ -384,9 +386,10 @@ namespace com.fennovan.gui.utils
             filesCopied = 0;
             if (mode.Equals(BACKUP))
             {
-                if (checkBoxCleanup.Checked)
+                if (checkBoxCleanup.Checked && System.IO.Directory.Exists(dirText.Text))
                 {
-                    // In backup mode the cleanup runs on the chosen target before copying.
+                    // In backup mode the cleanup runs on the chosen target before copying; a
+                    // target that does not exist yet is created by the copy.
                     cleanupDirectory(dirText.Text);
                 }
                 CopyDirectory(Paths.DATA_FOLDER, dirText.Text);

@@ -246,12 +246,11 @@ namespace com.fennovan.engine.mods.archive
 						if( this.tempFile ) 
 						{ 
 							// Copying through a temp file means the final name only receives a
-							// complete copy, because the second copy runs locally from the
-							// finished temp file.
+							// complete copy, because the finished temp file is renamed to it.
 							string tempFilepath = targetFilepath + this.tempExt;
 							File.Copy( sourceFilepath, tempFilepath, true);
-							File.Copy( tempFilepath, targetFilepath, true);
-							File.Delete( tempFilepath);
+							File.Delete( targetFilepath);
+							File.Move( tempFilepath, targetFilepath);
 						} 
 						else 
 							File.Copy(sourceFilepath, targetFilepath, true);
@@ -283,8 +282,8 @@ namespace com.fennovan.engine.mods.archive
 						{ 
 							string tempFilepath = targetFilepath + this.tempExt;
 							File.Copy(sourceFilepath, tempFilepath, true);
-							File.Copy(tempFilepath, targetFilepath, true);
-							File.Delete(tempFilepath);
+							File.Delete(targetFilepath);
+							File.Move(tempFilepath, targetFilepath);
 							File.Delete(sourceFilepath);
 
 						} 

@@ -35,8 +35,8 @@ namespace com.fennovan.engine.mods.monitor
         private int fileDateValue;
         private int filePassFileName;
         /// <summary>
-        /// filePassFileName, firstFileEntered, filenames and filefound are never reset, so a second
-        /// run on the same instance keeps counting and appending from the first run.
+        /// filePassFileName, firstFileEntered, filenames and filefound are reset at the start of
+        /// each run, so a second run on the same instance starts afresh.
         /// </summary>
         private bool firstFileEntered;
 
@@ -78,6 +78,10 @@ namespace com.fennovan.engine.mods.monitor
         internal virtual int runTask(string[] par)
         {
             exitCode = 0;
+            filePassFileName = 0;
+            firstFileEntered = false;
+            filenames = "";
+            filefound = false;
             current = System.DateTime.Now;
 
             taskType = Messages.getString("FILE_MONITOR");
@@ -100,9 +104,8 @@ namespace com.fennovan.engine.mods.monitor
 
             if (filefound)
             {
-                // This variable is only ever written as "True". It is not cleared in
-                // cleanupVariables, so after a run without matches it still holds the value from
-                // the last successful run.
+                // cleanupVariables sets this variable to "False", so it reads "True" only after a
+                // run with matches.
                 VariableUtilities.setDynamicVariable(taskTitle + "::MonitoringConditionSatisfied", System.Convert.ToString(filefound));
 
                 exitCode = -100;
@@ -130,6 +133,7 @@ namespace com.fennovan.engine.mods.monitor
             VariableUtilities.setDynamicVariable(taskTitle + "::TotalFileSize", "");
             VariableUtilities.setDynamicVariable(taskTitle + "::PassFileName", "");
             VariableUtilities.setDynamicVariable(taskTitle + "::Filenames", "No_FILE_FOUND");
+            VariableUtilities.setDynamicVariable(taskTitle + "::MonitoringConditionSatisfied", System.Convert.ToString(false));
         }
 
         /// <summary>

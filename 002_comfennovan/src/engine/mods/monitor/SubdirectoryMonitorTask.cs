@@ -48,8 +48,8 @@ namespace com.fennovan.engine.mods.monitor
 		}
 
 		/// <summary>
-		/// Collects matching names joined by "|", e.g. "a|b|c". The field is never cleared between
-		/// runs, so a second Run on the same object appends to the first run's names.
+		/// Collects matching names joined by "|", e.g. "a|b|c". It is cleared at the start of each
+		/// run, with the satisfied flag.
 		/// </summary>
 		private string subdirectorynames = "";
 
@@ -79,6 +79,8 @@ namespace com.fennovan.engine.mods.monitor
 		virtual internal int runTask(string[] par)
 		{
 			exitCode = 0;
+			monitoringconditionsatisfied = false;
+			subdirectorynames = "";
 			current = DateTime.Now;
 			taskType = Messages.getString("SUBDIRECTORY_MONITOR");
 			taskTitle = par[0];
@@ -119,6 +121,7 @@ namespace com.fennovan.engine.mods.monitor
 			VariableUtilities.setDynamicVariable(taskTitle + "::TotalFiles", "");
 			VariableUtilities.setDynamicVariable(taskTitle + "::TotalFileSize", "");
 			VariableUtilities.setDynamicVariable(taskTitle + "::SubdirectoryNames", "No_FILE_FOUND");
+			VariableUtilities.setDynamicVariable(taskTitle + "::MonitoringConditionSatisfied", Convert.ToString(false));
 		}
 
 		virtual internal bool loadTaskData(string[] par)

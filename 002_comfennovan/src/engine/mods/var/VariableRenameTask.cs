@@ -70,6 +70,7 @@ namespace com.fennovan.engine.mods.@var
             {
                 Log.debug(err);
                 logResponseData("Error: " + err.Message);
+                exitCode = 1;
             }
             return exitCode;
         }

@@ -106,15 +106,8 @@ namespace com.fennovan.engine.mods.var
 		
 		public static void  setDynamicVariable(System.String key, System.String variableValue)
 		{
-			// The file name is the part of the key before the first "::". "task1::count" is stored
-			// in the file task1. A null or empty key throws here, before the null checks below.
-			System.Collections.ArrayList tempList = UtilityMethods.getTokens(key, "::");
-			System.String fileName = tempList[0].ToString();
-			System.String file = Paths.VARIABLES_FOLDER + System.IO.Path.DirectorySeparatorChar + fileName;
-			
 			try
 			{
-				
 				if (variableValue == null)
 				{
 					Log.log(Log.debugLogFileInfo, "Null value.  Failed to set dynamic variable for: " + key);
@@ -126,6 +119,11 @@ namespace com.fennovan.engine.mods.var
 					return ;
 				}
 				
+				// The file name is the part of the key before the first "::". "task1::count" is
+				// stored in the file task1. An empty key throws here and is logged below.
+				System.Collections.ArrayList tempList = UtilityMethods.getTokens(key, "::");
+				System.String fileName = tempList[0].ToString();
+				System.String file = Paths.VARIABLES_FOLDER + System.IO.Path.DirectorySeparatorChar + fileName;
 				System.Collections.Specialized.NameValueCollection props = UtilityMethods.loadProperties(file);
 				// A null result means the file could not be read. A copy is saved under the user
 				// profile with the current time appended, and the file is then replaced by an
@@ -139,7 +137,7 @@ namespace com.fennovan.engine.mods.var
 				{
 					//Corrupted file
 					System.String failed_file = System.Environment.GetEnvironmentVariable("userprofile") + Paths.dir_sep + fileName;
-					failed_file += System.DateTime.Now.ToLongTimeString();
+					failed_file += System.DateTime.Now.ToString("HHmmss");
 					try
 					{
 						System.IO.File.Copy(file, failed_file);

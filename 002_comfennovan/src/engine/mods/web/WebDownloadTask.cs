@@ -48,7 +48,7 @@ namespace com.fennovan.engine.mods.web
 		
 		public void  Run()
 		{
-			runTask(par);
+			exitCode = runTask(par);
 		}
 		
 		public WebDownloadTask(System.String[] par, com.fennovan.engine.core.TaskStopper stopper)
@@ -72,7 +72,7 @@ namespace com.fennovan.engine.mods.web
 			// stay in place.
 			cleanupVariables();
 			
-			runTask();
+			exitCode = runTask();
 			
 			com.fennovan.engine.mods.var.VariableUtilities.setDynamicVariable(taskTitle + "::FilesDownloaded", filesdownloaded.ToString());
 			com.fennovan.engine.mods.var.VariableUtilities.setDynamicVariable(taskTitle + "::FilesFailed", filesfailed.ToString());
@@ -217,18 +217,14 @@ namespace com.fennovan.engine.mods.web
 				}
 				
 				System.IO.Stream stream = response.GetResponseStream();
-				System.Text.Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
-				System.IO.StreamReader rd = new System.IO.StreamReader(stream, encode);
 				
-				// The body is read as UTF-8 text, and WriteLine adds a trailing line ending to the
-				// saved file.
-				System.String str = rd.ReadToEnd();
+				// The body is saved byte for byte, so binary files stay intact.
 				// Overwrites any existing file. Throws if the local directory does not exist.
-				System.IO.StreamWriter sw = new System.IO.StreamWriter(filepath);
-				sw.WriteLine(str);
+				System.IO.FileStream sw = new System.IO.FileStream(filepath, System.IO.FileMode.Create);
+				stream.CopyTo(sw);
 				sw.Close();
 				
-				rd.Close();
+				stream.Close();
 				response.Close();
 				
 				logResponseData("Downloaded file: " + url);

@@ -159,6 +159,12 @@ namespace com.fennovan.gui.mods.email
             try
             {
                 String profileEntry = comboBoxProfileList.Text;
+                com.fennovan.gui.utils.ValidName vn = new com.fennovan.gui.utils.ValidName();
+                if (!vn.checkValidProfileName(profileEntry))
+                {
+                    MessageBox.Show(vn.STATUS);
+                    return;
+                }
                
                 String serverAddress = textBoxServerAddress.Text;
                 String port = textBoxPort.Text;

@@ -78,7 +78,7 @@ namespace com.fennovan.gui.mods.log
             "400000",
             "600000",
             "800000",
-            "100000"});
+            "1000000"});
             this.comboBoxMaxLogSize.Location = new System.Drawing.Point(139, 63);
             this.comboBoxMaxLogSize.Name = "comboBoxMaxLogSize";
             this.comboBoxMaxLogSize.Size = new System.Drawing.Size(163, 21);

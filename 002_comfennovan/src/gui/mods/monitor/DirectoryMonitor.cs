@@ -532,7 +532,7 @@ namespace com.fennovan.gui.mods.monitor
 
         private void buttonDirectoryBrowse_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog fbd = new FolderBrowserDialog();
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
             if (fbd.ShowDialog() == DialogResult.OK)
             {
                 textBoxDirectory.Text = fbd.SelectedPath;

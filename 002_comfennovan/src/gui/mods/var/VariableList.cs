@@ -192,8 +192,9 @@ namespace com.fennovan.gui.mods.var
                         Log.debug(er);
                     }
                 }
-                // Adds all rows in one call after the loop, not one at a time.
-                this.listView1.Items.AddRange(lvItems);
+                // Adds all rows in one call after the loop, not one at a time. The empty slot of a
+                // row that failed is skipped.
+                this.listView1.Items.AddRange(Array.FindAll(lvItems, item => item != null));
             }
             catch (Exception er)
             {

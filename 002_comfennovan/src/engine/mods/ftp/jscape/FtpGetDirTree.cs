@@ -311,6 +311,8 @@ namespace com.fennovan.engine.mods.ftp.jscape
 				//FTP-ing
 				// Get and store LocalFilename with TEMP EXT if selected, this will be renamed at the end if transfer successful
 				string finalLocalFilename = "";
+				// A failed step below cancels the delete for this file only.
+				bool deleteSourceFile = DeleteSourceFile;
 				// The file is downloaded under the temporary name and renamed only after a
 				// successful transfer. This means other readers never see a partial file under its
 				// final name.
@@ -362,7 +364,7 @@ namespace com.fennovan.engine.mods.ftp.jscape
 					{
 						outputData( Messages.getString("FtpGetDirTree.failRenErrMsg") + fromFile.FullName + Messages.getString("FtpGetDirTree.toMsg") + toFile.FullName );
 						//DELETE ACTION - Do not perform delete if full transfer not successful, set to false
-						DeleteSourceFile = false;
+						deleteSourceFile = false;
 						tempFailRename++;
 					}
 					// Later steps use the final name. If the rename failed, localFilepath still
@@ -410,7 +412,7 @@ namespace com.fennovan.engine.mods.ftp.jscape
 					{
 						outputData( Messages.getString("FtpGetDirTree.failBackLocFileMsg")  );
 						//DELETE ACTION - Do not perform delete if full transfer not successful, set to false
-						DeleteSourceFile = false;
+						deleteSourceFile = false;
 						locFailBackup++;
 						if( failedLocalBackupFilenames.Length == 0)
 							failedLocalBackupFilenames.Append("#" + fileToGet);
@@ -445,7 +447,7 @@ namespace com.fennovan.engine.mods.ftp.jscape
 						Log.debug(e);
 						remFailBackup++;
 						//DELETE ACTION - Do not perform delete if full transfer not successful, set to false
-						DeleteSourceFile = false;
+						deleteSourceFile = false;
 						if( failedRemoteBackupFilenames.Length == 0)
 							failedRemoteBackupFilenames.Append("#" + fileToGet);
 						else
@@ -468,7 +470,7 @@ namespace com.fennovan.engine.mods.ftp.jscape
 					{
 						outputData( Messages.getString("FtpGetDirTree.stagingFailMsg") + f_CompleteDestFilename );
 						//DELETE ACTION - Do not perform delete if full transfer not successful, set to false
-						DeleteSourceFile = false;
+						deleteSourceFile = false;
 						stagedFail++;
 						if( failedStagingFilenames.Length == 0)
 							failedStagingFilenames.Append("#" + fileToGet);
@@ -478,7 +480,7 @@ namespace com.fennovan.engine.mods.ftp.jscape
 				}
 
 				//Source Delete, In "move" we delete the source file even if there is no backups were selected
-				if( DeleteSourceFile )
+				if( deleteSourceFile )
 				{
 					//Source delete based on successful transfer
 					try
