@@ -32,7 +32,7 @@ namespace com.fennovan.engine.mods.files
 
 		public void Run() 
 		{ 
-			runTask(par); 
+			exitCode = runTask(par); 
 		}
 
 		public string[] parameterDescription = { "Task Title", "Filepath", "Initial text"};

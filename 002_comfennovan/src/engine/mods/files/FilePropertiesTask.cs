@@ -42,7 +42,7 @@ namespace com.fennovan.engine.mods.files
 
 		public void Run()
 		{
-			runTask(par);
+			exitCode = runTask(par);
 		}
 		/// <summary>
 		/// Lists only three descriptions although six entries of par are read.

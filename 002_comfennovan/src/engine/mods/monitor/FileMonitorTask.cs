@@ -67,7 +67,7 @@ namespace com.fennovan.engine.mods.monitor
 
         public void Run()
         {
-            runTask(par);
+            exitCode = runTask(par);
         }
 
         /// <summary>
