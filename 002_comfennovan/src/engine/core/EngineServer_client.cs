@@ -4,7 +4,7 @@ namespace com.fennovan.engine.core
 	using System.Collections;
 	using System.IO;
 	using System.Net.Sockets;
-	using ILog = com.fennovan.engine.mods.log.Log;
+	using Log = com.fennovan.engine.mods.log.Log;
 	using PasswordEncDec = com.fennovan.engine.utils.PasswordEncDec;
 	using UtilityMethods = com.fennovan.engine.utils.UtilityMethods;
 	using Tokenizer = SupportClass1.Tokenizer;
@@ -24,7 +24,7 @@ namespace com.fennovan.engine.core
 			try
 			{
 				Stream clientStream = client.GetStream();
-				StreamReader input = new StreamReader(new StreamReader(clientStream, System.Text.Encoding.Default).BaseStream, new StreamReader(clientStream, System.Text.Encoding.Default).CurrentEncoding);
+				StreamReader input = new StreamReader(clientStream, System.Text.Encoding.Default);
 				string Parameter = input.ReadLine();
 				string returnParameter = parseMessage(Parameter);
 				System.IO.StreamWriter writer = new System.IO.StreamWriter(client.GetStream());
@@ -40,10 +40,10 @@ namespace com.fennovan.engine.core
 			}
 			catch (System.Exception ex)
 			{
-				string string_Renamed = Messages.getString("EngineServer.engComProErrMsg") + System.Convert.ToString(Engine.EnginePort);
-				ILog.log(ILog.outputLogFileInfo, string_Renamed);
-				ILog.log(ILog.activityLogFileInfo, string_Renamed);
-				ILog.debug(ex);
+				string message = Messages.getString("EngineServer.engComProErrMsg") + System.Convert.ToString(Engine.EnginePort);
+				Log.log(Log.outputLogFileInfo, message);
+				Log.log(Log.activityLogFileInfo, message);
+				Log.debug(ex);
 				client.Close();
 			}
 		}
@@ -74,23 +74,23 @@ namespace com.fennovan.engine.core
 					{
 						if (!AdminPassword.Equals(PasswordEncDec.decodePassword(EncryptedAdminPassword)))
 						{
-							string string_Renamed;
-							string_Renamed = "Engine Server Error: Admin Password provided is incorrect";
-							ILog.log(ILog.activityLogFileInfo, string_Renamed);
-							ILog.log(ILog.outputLogFileInfo, string_Renamed);
+							string message;
+							message = "Engine Server Error: Admin Password provided is incorrect";
+							Log.log(Log.activityLogFileInfo, message);
+							Log.log(Log.outputLogFileInfo, message);
 							return "ERROR";
 						}
 					}
 					string MessageType = tokenizer.NextToken();
 					if (MessageType.Equals("CONFIRM_RUNNING"))
 					{
-						string string_Renamed = Messages.getString("EngineServer.engAdmComMsg") + System.Convert.ToString(Engine.EnginePort);
-						ILog.log(ILog.activityLogFileInfo, string_Renamed);
+						string message = Messages.getString("EngineServer.engAdmComMsg") + System.Convert.ToString(Engine.EnginePort);
+						Log.log(Log.activityLogFileInfo, message);
 					}
 					else if (MessageType.Equals("CONFIRM_RUNNING_TO_CLM"))
 					{
-						string string_Renamed = "CLM " + Messages.getString("EngineServer.engAdmComMsg") + System.Convert.ToString(Engine.EnginePort);
-						ILog.log(ILog.activityLogFileInfo, string_Renamed);
+						string message = "CLM " + Messages.getString("EngineServer.engAdmComMsg") + System.Convert.ToString(Engine.EnginePort);
+						Log.log(Log.activityLogFileInfo, message);
 					}
 					else if (MessageType.Equals("SHUTDOWN_ENGINE"))
 					{
@@ -123,17 +123,17 @@ namespace com.fennovan.engine.core
 					else if (MessageType.Equals("RUN_TASK_CROSS_SYSTEM"))
 					{
 						string taskName = tokenizer.NextToken();
-						string string_Renamed = "Remote system has requested a task run. Remote system = " + client.Client.RemoteEndPoint + " , Task = " + taskName;
-						ILog.log(ILog.outputLogFileInfo, string_Renamed);
-						ILog.log(ILog.activityLogFileInfo, string_Renamed);
+						string message = "Remote system has requested a task run. Remote system = " + client.Client.RemoteEndPoint + " , Task = " + taskName;
+						Log.log(Log.outputLogFileInfo, message);
+						Log.log(Log.activityLogFileInfo, message);
 						manualRunTask manualRun = new manualRunTask(taskName);
 						System.Threading.Thread manualRunThread = new System.Threading.Thread(manualRun.Run);
 						manualRunThread.Start();
 						manualRunThread.Join();
 						returnParameter = System.Convert.ToString(manualRun.exitCode);
-						string_Renamed = "Exit Code sent to remote system which requested task run. Remote system = " + client.Client.RemoteEndPoint + " , Task = " + taskName + " , Exit Code = " + returnParameter;
-						ILog.log(ILog.outputLogFileInfo, string_Renamed);
-						ILog.log(ILog.activityLogFileInfo, string_Renamed);
+						message = "Exit Code sent to remote system which requested task run. Remote system = " + client.Client.RemoteEndPoint + " , Task = " + taskName + " , Exit Code = " + returnParameter;
+						Log.log(Log.outputLogFileInfo, message);
+						Log.log(Log.activityLogFileInfo, message);
 					}
 					else if (MessageType.Equals("RELOAD_REG_SETTINGS"))
 					{
@@ -174,7 +174,7 @@ namespace com.fennovan.engine.core
 					}
 					else if (MessageType.Equals("RELOAD_LOG_SETTINGS"))
 					{
-						ILog.initialize();
+						Log.initialize();
 					}
 					else if (MessageType.Equals("IS_TASK_RUNNING"))
 					{
@@ -278,13 +278,13 @@ namespace com.fennovan.engine.core
 					}
 					else
 					{
-						ILog.log(ILog.debugLogFileInfo, "EngineServer: Unknown Message: " + msg);
+						Log.log(Log.debugLogFileInfo, "EngineServer: Unknown Message: " + msg);
 					}
 				}
 				catch (System.Exception ex)
 				{
 					returnParameter = "ERROR";
-					ILog.debug(ex);
+					Log.debug(ex);
 				}
 				return returnParameter;
 			}

@@ -29,7 +29,7 @@ namespace com.fennovan.engine.core
                 {
                     return program;
                 }//endif
-                string retval = (string)prefs.Get(PROGRAM_KEY);
+                string retval = prefs.Get(PROGRAM_KEY);
                 if (retval == null)
                 {
                     retval = program;

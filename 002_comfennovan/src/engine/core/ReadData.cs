@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.IO;
 using com.fennovan.engine.mods.log;
 using com.fennovan.engine.utils;
-using SupportClass = SupportClass1;
 
 namespace com.fennovan.engine.core
 {
@@ -41,7 +40,7 @@ namespace com.fennovan.engine.core
 						System.Collections.Specialized.NameValueCollection props = com.fennovan.engine.utils.UtilityMethods.loadProperties(f.FullName);
 						// A missing DATA_FORMAT key is treated as an empty string, so such files
 						// always count as the wrong format and are rejected.
-						System.String format = ((System.String) props[DATA_FORMAT]) == null?"":((System.String) props[DATA_FORMAT]);
+						System.String format = props[DATA_FORMAT] == null?"":props[DATA_FORMAT];
 						
 						if (!format.Equals(SCHEDULE_DATA_FORMAT_7))
 						{
@@ -111,7 +110,7 @@ namespace com.fennovan.engine.core
 					{
 						System.IO.FileInfo f = (System.IO.FileInfo) res[i];
 						System.Collections.Specialized.NameValueCollection props = com.fennovan.engine.utils.UtilityMethods.loadProperties(f.FullName);
-						System.String format = ((System.String) props[DATA_FORMAT]) == null?"":((System.String) props[DATA_FORMAT]);
+						System.String format = props[DATA_FORMAT] == null?"":props[DATA_FORMAT];
 						
 						// Only files declaring exactly TASK_DATA_FORMAT_7 are kept; the comparison
 						// is case-sensitive.
@@ -187,7 +186,7 @@ namespace com.fennovan.engine.core
 					return "";
 				}
 				// A missing key gives an empty string, never null.
-				return ((System.String) props[par]) == null?"":((System.String) props[par]);
+				return props[par] == null?"":props[par];
 			}
 			catch (System.Exception e)
 			{
@@ -217,7 +216,7 @@ namespace com.fennovan.engine.core
 					System.String par = com.fennovan.engine.core.Task.PARAMETERS[i];
 					// Missing parameters become empty strings, so every slot is non-null on
 					// success.
-					retValue[i] = ((System.String) props[par]) == null?"":((System.String) props[par]);
+					retValue[i] = props[par] == null?"":props[par];
 				}
 			}
 			catch (System.Exception e)

@@ -71,9 +71,9 @@ namespace com.fennovan.engine.utils
 					outString += keys[i] + extraSpacer + "= " + vals[i] + Paths.line;
 				}
 				
-				System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(outputFile.FullName, false, System.Text.Encoding.Default);
-				out_Renamed.Write(outString.ToCharArray(), 0, outString.Length);
-				out_Renamed.Close();
+				System.IO.StreamWriter writer = new System.IO.StreamWriter(outputFile.FullName, false, System.Text.Encoding.Default);
+				writer.Write(outString.ToCharArray(), 0, outString.Length);
+				writer.Close();
 			}
 			catch (System.Exception e2)
 			{
@@ -82,16 +82,16 @@ namespace com.fennovan.engine.utils
 		}
 		
 		/// <summary>
-		/// Splits params_Renamed on any of the characters in tokenizer. It returns null rather than
+		/// Splits parameters on any of the characters in tokenizer. It returns null rather than
 		/// an empty array when there are no tokens, and on an exception it returns whatever array
 		/// had been built so far.
 		/// </summary>
-		public static System.String[] parseParams(System.String params_Renamed, System.String tokenizer)
+		public static System.String[] parseParams(System.String parameters, System.String tokenizer)
 		{
 			System.String[] outParams = null;
 			try
 			{
-				SupportClass1.Tokenizer st = new SupportClass1.Tokenizer(params_Renamed, tokenizer);
+				SupportClass1.Tokenizer st = new SupportClass1.Tokenizer(parameters, tokenizer);
 				int numTokens = st.Count;
 				outParams = new System.String[numTokens];
 				int i = 0;
@@ -130,7 +130,7 @@ namespace com.fennovan.engine.utils
 				// index 0.
 				while ((index = rowString.IndexOf(sep, 0)) > - 1)
 				{
-					colString = rowString.Substring(0, (index) - (0));
+					colString = rowString.Substring(0, index);
 					rowString = rowString.Substring(index + sep.Length);
 					if (colString.Length > 0)
 					{
@@ -165,7 +165,7 @@ namespace com.fennovan.engine.utils
 				int index = 0;
 				while ((index = rowString.IndexOf(sep, 0)) > - 1)
 				{
-					colString = rowString.Substring(0, (index) - (0));
+					colString = rowString.Substring(0, index);
 					rowString = rowString.Substring(index + sep.Length);
 					if (colString.Length > 0)
 					{
@@ -220,18 +220,15 @@ namespace com.fennovan.engine.utils
 					}
 					else
 					{
-                        System.String tempStr1 = newStr.Substring(0, (index) - (0));
-						System.String tempStr2 = replaceString;
-						System.String tempStr3 = newStr.Substring((index + findString.Length) - (0));
+						System.String prefix = newStr.Substring(0, index);
+						System.String suffix = newStr.Substring(index + findString.Length);
 						
 						//new String for loop consumption
-						newStr = tempStr1 + tempStr2 + tempStr3;
-						
-						System.String tempStr4 = tempStr1 + tempStr2;
+						newStr = prefix + replaceString + suffix;
 						
 						// The next search starts just past the inserted replacement. For "aXbXc"
 						// with X→YY, the first match at 1 moves the start to 3.
-						prevEndIndex = tempStr4.Length;
+						prevEndIndex = prefix.Length + replaceString.Length;
 					}
 				}
 				
@@ -287,11 +284,11 @@ namespace com.fennovan.engine.utils
 						props = new System.Collections.Specialized.NameValueCollection(defaults);
 					}
 					
-					System.IO.FileInfo F = new System.IO.FileInfo(filePath);
-					if (!System.IO.File.Exists(F.FullName))
-						SupportClass1.FileSupport.CreateNewFile(F);
+					System.IO.FileInfo file = new System.IO.FileInfo(filePath);
+					if (!System.IO.File.Exists(file.FullName))
+						SupportClass1.FileSupport.CreateNewFile(file);
 					
-					System.IO.FileStream fstream = new System.IO.FileStream(F.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+					System.IO.FileStream fstream = new System.IO.FileStream(file.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 					System.IO.StreamReader reader = new System.IO.StreamReader(fstream);
 					
 					System.String line = "";
@@ -300,12 +297,12 @@ namespace com.fennovan.engine.utils
 						int index = line.IndexOf("=");
 						if (index != - 1)
 						{
-							System.String key = line.Substring(0, (index) - (0));
+							System.String key = line.Substring(0, index);
 							key = key.Trim();
 							
 							// Leading whitespace is dropped from the value, so "key= value"
 							// reads as "value".
-							System.String val = line.Substring((index + 1) - (0));
+							System.String val = line.Substring(index + 1);
 							val = val.TrimStart();
 							
 							// Add keeps duplicate keys. Reading the key later gives all its values
@@ -339,16 +336,16 @@ namespace com.fennovan.engine.utils
 			{
 				try
 				{
-					System.IO.FileInfo F = new System.IO.FileInfo(filePath);
+					System.IO.FileInfo file = new System.IO.FileInfo(filePath);
 					
-					System.IO.FileStream f = new System.IO.FileStream(F.FullName, System.IO.FileMode.Create);
-					System.IO.StreamWriter writer = new System.IO.StreamWriter(f);
+					System.IO.FileStream fstream = new System.IO.FileStream(file.FullName, System.IO.FileMode.Create);
+					System.IO.StreamWriter writer = new System.IO.StreamWriter(fstream);
 					for (int i = 0; i < prop.Count; i++)
 					{
 						writer.WriteLine(prop.GetKey(i) + "=" + prop.Get(i));
 					}
 					writer.Close();
-					f.Close();
+					fstream.Close();
 					
 					return true;
 				}
@@ -398,20 +395,20 @@ namespace com.fennovan.engine.utils
                 System.DateTime modifiedDate = modified;
 				if (fileDateCrit1.Equals(Choices.NEWER_THAN))
 				{
-					int value_Renamed = System.Int32.Parse(fileDateValue);
+					int value = System.Int32.Parse(fileDateValue);
 					
 					if (fileDateCrit2.Equals(Choices.MINUTE))
 					{
 						// Units other than MINUTE and HOUR are taken as days.
-						modifiedDate = modified.AddMinutes(value_Renamed);
+						modifiedDate = modified.AddMinutes(value);
 					}
 					else if (fileDateCrit2.Equals(Choices.HOUR))
 					{
-						modifiedDate = modified.AddHours(value_Renamed);
+						modifiedDate = modified.AddHours(value);
 					}
 					else
 					{
-						modifiedDate = modified.AddDays(value_Renamed);
+						modifiedDate = modified.AddDays(value);
 					}
 					
 					// NEWER_THAN N is true when modified + N is still in the future. A file from 2
@@ -424,19 +421,19 @@ namespace com.fennovan.engine.utils
 				
 				if (fileDateCrit1.Equals(Choices.OLDER_THAN))
 				{
-					int value_Renamed = System.Int32.Parse(fileDateValue);
+					int value = System.Int32.Parse(fileDateValue);
 					
 					if (fileDateCrit2.Equals(Choices.MINUTE))
 					{
-						modifiedDate = modified.AddMinutes(value_Renamed);
+						modifiedDate = modified.AddMinutes(value);
 					}
 					else if (fileDateCrit2.Equals(Choices.HOUR))
 					{
-						modifiedDate = modified.AddHours(value_Renamed);
+						modifiedDate = modified.AddHours(value);
 					}
 					else
 					{
-						modifiedDate = modified.AddDays(value_Renamed);
+						modifiedDate = modified.AddDays(value);
 					}
 					
 					// OLDER_THAN N is true when modified + N has already passed.
@@ -549,20 +546,20 @@ namespace com.fennovan.engine.utils
 			{
 				System.Collections.ArrayList list = listPaths(root, includeDirs, new System.Collections.ArrayList());
 				
-				System.IO.FileInfo[] _list = new System.IO.FileInfo[list.Count];
+				System.IO.FileInfo[] files = new System.IO.FileInfo[list.Count];
 				
 				try
 				{
 					for (int i = 0; i < list.Count; i++)
 					{
-						_list[i] = new System.IO.FileInfo(list[i].ToString());
+						files[i] = new System.IO.FileInfo(list[i].ToString());
 					}
 				}
 				catch (System.Exception e)
 				{
 					Log.debug(e);
 				}
-				return _list;
+				return files;
 			}
 		}
 		
@@ -876,8 +873,8 @@ namespace com.fennovan.engine.utils
 				}
 				else
 				{
-					System.String prefix = filename.Substring(0, (index) - (0));
-					System.String suffix = filename.Substring(index, (filename.Length) - (index));
+					System.String prefix = filename.Substring(0, index);
+					System.String suffix = filename.Substring(index);
 					
 					if (append.ToUpper().Equals(APPEND_DATE.ToUpper()))
 					{
@@ -1015,7 +1012,7 @@ namespace com.fennovan.engine.utils
 					System.String token = st.NextToken().Trim();
 					if (token.StartsWith("P1::"))
 					{
-						filename = token.Substring(4, (token.Length) - (4)) + filename;
+						filename = token.Substring(4) + filename;
 						filename = GetVariables.parseVariables(filename);
 					}
 					else if (token.StartsWith("P2::"))
@@ -1023,19 +1020,19 @@ namespace com.fennovan.engine.utils
 						int index = filename.LastIndexOf(".");
 						if (index == -1)
 						{
-							filename += token.Substring(4, (token.Length) - (4));
+							filename += token.Substring(4);
 						}
 						else
 						{
-							System.String prefix = filename.Substring(0, (index) - (0));
-							System.String suffix = filename.Substring(index, (filename.Length) - (index));
-							filename = prefix + token.Substring(4, (token.Length) - (4)) + suffix;
+							System.String prefix = filename.Substring(0, index);
+							System.String suffix = filename.Substring(index);
+							filename = prefix + token.Substring(4) + suffix;
 						}
 						filename = GetVariables.parseVariables(filename);
 					}
 					else if (token.StartsWith("P3::"))
 					{
-						filename += token.Substring(4, (token.Length) - (4));
+						filename += token.Substring(4);
 						filename = GetVariables.parseVariables(filename);
 					}
 					else if (token.StartsWith("P4::"))

@@ -338,13 +338,13 @@ namespace com.fennovan.engine.mods.archive
 			}
 		}
 
-		internal virtual void outputData( string out_Renamed )
+		internal virtual void outputData( string message )
 		{
 			try
 			{
-				Log.log(Log.outputLogFileInfo, out_Renamed);
+				Log.log(Log.outputLogFileInfo, message);
 				if( taskLogFile != null )
-					Log.log( taskLogFile, out_Renamed );
+					Log.log( taskLogFile, message );
 			}
 			catch( System.Exception e )
 			{

@@ -75,10 +75,10 @@ namespace com.fennovan.gui.mods.clipboard
         {
             try
             {
-                ValidName isValidNeu = new ValidName();
-                if (!isValidNeu.checkValidTitle(textBoxTaskTitle.Text, path))
+                ValidName validName = new ValidName();
+                if (!validName.checkValidTitle(textBoxTaskTitle.Text, path))
                 {
-                    MessageBox.Show(isValidNeu.STATUS, "ERROR");
+                    MessageBox.Show(validName.STATUS, "ERROR");
                     return;
                 }
 
