@@ -96,7 +96,7 @@ namespace com.fennovan.engine.core
 				// not hold back the search.
 				if (startDate.Length > 0)
 				{
-					startCal = DateTime.Parse(startDate, (IFormatProvider) com.fennovan.engine.core.Schedule.SCHEDULE_CALCULATION_DATE_FORMAT);
+					startCal = DateTime.Parse(startDate, com.fennovan.engine.core.Schedule.SCHEDULE_CALCULATION_DATE_FORMAT);
 				}
 				if (period == 3 || period == 4 || period == 5)
 				{

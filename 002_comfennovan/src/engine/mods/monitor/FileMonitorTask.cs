@@ -3,7 +3,7 @@ using System.IO;
 using com.fennovan.engine.mods.log;
 using  com.fennovan.engine.core;
 using  com.fennovan.engine.utils;
-using  com.fennovan.engine.mods.@var;
+using  com.fennovan.engine.mods.var;
 
 namespace com.fennovan.engine.mods.monitor
 {

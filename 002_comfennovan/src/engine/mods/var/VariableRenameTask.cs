@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using com.fennovan.engine.core;
 using com.fennovan.engine.mods.log;
 
-namespace com.fennovan.engine.mods.@var
+namespace com.fennovan.engine.mods.var
 {
     /// <summary>
     /// Applies a regex find-and-replace to one variable's value and stores the result both in the

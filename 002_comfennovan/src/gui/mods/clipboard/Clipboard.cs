@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 
 using com.fennovan.gui.utils;
-using com.fennovan.engine.mods.@var;
+using com.fennovan.engine.mods.var;
 using com.fennovan.engine.utils;
 using com.fennovan.engine.mods.log;
 using com.fennovan.gui.core;
