@@ -9,7 +9,7 @@ using Xunit;
 
 namespace tests
 {
-	/// <summary>TaskRunner's jobs: each task type run through Task.launchTask, as TaskRunner does.</summary>
+	/// <summary>TaskRunner: each task type run through Task.launchTask, as TaskRunner does.</summary>
 	public class TaskRunnerTests
 	{
 		public TaskRunnerTests()
@@ -119,7 +119,7 @@ namespace tests
 		}
 	}
 
-	/// <summary>The rules the TaskRunner jobs rest on.</summary>
+	/// <summary>The rules the task types rest on.</summary>
 	public class EngineRulesTests
 	{
 		public EngineRulesTests()
